@@ -11,7 +11,7 @@ namespace UIComponents.Scripts
     /// Error popup with its own instance, separate from the one behind DialogBox.The, tagged so it
     /// can be found with other dialogs.
     /// </summary>
-    public class ErrorDialogBox : DialogBox
+    public class ErrorDialogBox : DialogBox, IErrorHandler
     {
         private static ErrorDialogBox the;
         public static new ErrorDialogBox The
@@ -66,6 +66,14 @@ namespace UIComponents.Scripts
                 message = StringRetriever.The.GetLocalizedValue("UNKNOWN_EXCEPTION") + Environment.NewLine;
             }
             Show(new FatalError(message));
+        }
+
+        /// <summary>
+        /// Reports a string table that failed to load.
+        /// </summary>
+        public void Show(ErrorMessageLevel level, string text)
+        {
+            Show(new LocalizationError(text));
         }
 
         public override void Show(IMessage errorMessage)

@@ -1,0 +1,7 @@
+namespace Interfaces.Scripts
+{
+    public interface IDialogBox
+    {
+        void Hide();
+    }
+}
