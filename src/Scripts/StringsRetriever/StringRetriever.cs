@@ -88,7 +88,7 @@ namespace UIComponents.Scripts.StringsRetriever
             if (!isReady)
             {
                 // Lazy load from a path relative to the working directory on first lookup.
-                LoadLocalizedText(".\\Config\\StringTable.xml");
+                LoadLocalizedText(Path.Combine(".", "Config", "StringTable.xml"));
             }
             string result;
             if (!localizedText.TryGetValue(key, out result))
