@@ -38,6 +38,7 @@ namespace UnityEngine
 
         public static void Run(float deltaTime)
         {
+            Time.frameCount++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             foreach (MonoBehaviour behaviour in Running().Where(b => !b.m_started))
@@ -88,6 +89,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
+        public static int frameCount { get; internal set; }
     }
 
     public static class Screen

@@ -252,27 +252,27 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        private readonly List<IEnumerator> m_coroutines = new List<IEnumerator>();
+        private readonly List<(IEnumerator routine, int frame)> m_coroutines = new List<(IEnumerator routine, int frame)>();
         internal bool m_started;
 
         /// <summary>
-        /// Runs the routine to its first yield now; the frame resumes it once a frame after.
+        /// Runs the routine to its first yield now; the frames after this one resume it once each.
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext())
             {
-                m_coroutines.Add(routine);
+                m_coroutines.Add((routine, Time.frameCount));
             }
         }
 
         internal void ResumeCoroutines()
         {
-            foreach (IEnumerator routine in m_coroutines.ToArray())
+            foreach ((IEnumerator routine, int frame) coroutine in m_coroutines.ToArray())
             {
-                if (IsEnabled && !routine.MoveNext())
+                if (coroutine.frame < Time.frameCount && IsEnabled && !coroutine.routine.MoveNext())
                 {
-                    m_coroutines.Remove(routine);
+                    m_coroutines.Remove(coroutine);
                 }
             }
         }
