@@ -81,7 +81,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => m_activeSelf;
         public Transform transform => (Transform)m_components[0];
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
