@@ -151,10 +151,10 @@ namespace Tests
             Run(1);
             // A quarter of the way through the second turn: the note card turns back, the tool on.
             Assert.Equal(157.5, noteBack.rotation.eulerAngles.y, 1);
-            Assert.Equal(202.5, toolFront.rotation.eulerAngles.y, 1);
+            Assert.Equal(202.5, toolBack.rotation.eulerAngles.y, 1);
             Run(5);
             AssertTurned(noteFront, noteBack, 0);
-            AssertTurned(toolBack, toolFront, 0);
+            AssertTurned(toolFront, toolBack, 0);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Threading;
 using UnityEngine;
 
 namespace UIComponents.Scripts
@@ -24,6 +25,7 @@ namespace UIComponents.Scripts
 
         private RectTransform m_frontTransform;
         private RectTransform m_backTransform;
+        private bool m_isFlipping;
         void Start()
         {
             // Either canvas may be left unassigned, but flipping then fails on the missing
@@ -60,8 +62,18 @@ namespace UIComponents.Scripts
 
         public void OnClickFlipButton()
         {
-            // Each half of the flip takes half a second.
-            StartCoroutine(FlipFrontDialog(0.5f));
+            // Each half of the flip takes half a second; a click during a flip is ignored.
+            if (!m_isFlipping)
+            {
+                m_isFlipping = true;
+                StartCoroutine(FlipFrontDialog(0.5f));
+            }
+        }
+
+        private void OnDisable()
+        {
+            // Deactivating the object stops its coroutines, so a flip cut short lets the next start.
+            m_isFlipping = false;
         }
 
         IEnumerator FlipFrontDialog(float duration)
@@ -92,8 +104,8 @@ namespace UIComponents.Scripts
 
         IEnumerator FlipBackDialog(float duration)
         {
-            // Unlike the note card, roles never swap here, so every flip turns the same way by
-            // m_angle and the front face is always the one hidden first.
+            // As on the note card, the roles swap after each flip, but every flip turns the same
+            // way by m_angle.
             Quaternion startRotation = m_backTransform.rotation;
 
             Quaternion targetRotation = m_backTransform.rotation * Quaternion.Euler(0, m_angle, 0);
@@ -107,6 +119,10 @@ namespace UIComponents.Scripts
 
             // Realigns the front with the back so both faces share a rotation for the next flip.
             m_frontTransform.rotation *= Quaternion.Euler(0, m_angle, 0);
+            // Swaps the faces: the one now showing becomes the front for the next flip.
+            m_frontCanvas = Interlocked.Exchange(ref m_backCanvas, m_frontCanvas);
+            m_frontTransform = Interlocked.Exchange(ref m_backTransform, m_frontTransform);
+            m_isFlipping = false;
         }
 
         private static float easeInQuad(float x)
