@@ -23,6 +23,7 @@ namespace UIComponents.Script
         /// it came on the next flip instead of always spinning one way.
         /// </summary>
         private int m_direction = 1;
+        private bool m_isFlipping;
 
         Camera m_camera;
 
@@ -50,9 +51,18 @@ namespace UIComponents.Script
 
         public void OnClickFlipButton()
         {
-            // A 90 degree turn in half a second; a second click during a flip starts another
-            // coroutine on the same transforms.
-            StartCoroutine(FlipFrontDialog(m_direction * 90f, 0.5f));
+            // A 90 degree turn in half a second; a second click during a flip is ignored.
+            if (!m_isFlipping)
+            {
+                m_isFlipping = true;
+                StartCoroutine(FlipFrontDialog(m_direction * 90f, 0.5f));
+            }
+        }
+
+        private void OnDisable()
+        {
+            // Deactivating the object stops its coroutines, so a flip cut short lets the next start.
+            m_isFlipping = false;
         }
 
         IEnumerator FlipFrontDialog(float angle, float duration)
@@ -108,6 +118,7 @@ namespace UIComponents.Script
             // flip.
             m_currentFrontCanvas = Interlocked.Exchange(ref m_currentBackCanvas, m_currentFrontCanvas);
             m_direction *= -1;
+            m_isFlipping = false;
         }
 
         private static float easeInQuad(float x)
