@@ -18,8 +18,8 @@ namespace UIComponents.Scripts
             {
                 if (the == null)
                 {
-                    // Created lazily on a new object; Hide destroys only the component, so later
-                    // calls create a new object and the old one stays in the scene.
+                    // Created lazily on a new object; Hide destroys that object, so a later call
+                    // creates a new one.
                     the = new GameObject("Message").AddComponent<DialogBox>();
                 }
                 return the;
@@ -35,7 +35,7 @@ namespace UIComponents.Scripts
             if (m_showDialog)
             {
                 m_showDialog = false;
-                Destroy(this);
+                Destroy(gameObject);
             }
         }
 

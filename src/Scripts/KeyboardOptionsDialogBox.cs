@@ -22,7 +22,7 @@ namespace UIComponents.Scripts
             if (m_showDialog)
             {
                 m_showDialog = false;
-                Destroy(this);
+                Destroy(gameObject);
             }
         }
 
