@@ -48,9 +48,9 @@ namespace UIComponents.Scripts
             {
                 foreach (GameObject dialog in dialogs)
                 {
-                    IDialogBox dialgoObject = dialog.GetComponent<IDialogBox>();
-                    if (dialgoObject != null)
-                        dialgoObject.Hide();
+                    IDialogBox dialogObject = dialog.GetComponent<IDialogBox>();
+                    if (dialogObject != null)
+                        dialogObject.Hide();
                 }
             }
         }
