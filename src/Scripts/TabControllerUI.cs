@@ -48,7 +48,7 @@ namespace UIComponents.Scripts
 
             // Toggle listeners are added once here and removed only in OnDestroy, so pages keep
             // following their toggles even while this object is disabled.
-            EventsSubscritpionForToggles();
+            EventsSubscriptionForToggles();
         }
 
         // Update is called once per frame
@@ -94,7 +94,7 @@ namespace UIComponents.Scripts
             m_IsApplicationQuitting = true;
         }
 
-        private void EventsSubscritpionForToggles()
+        private void EventsSubscriptionForToggles()
         {
             SubscribeToggleButtonChanged(Toggle1, OnToggle1ValueChanged);
             SubscribeToggleButtonChanged(Toggle2, OnToggle2ValueChanged);
