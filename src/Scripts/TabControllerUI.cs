@@ -12,18 +12,18 @@ namespace UIComponents.Scripts
     /// </summary>
     public class TabControllerUI : MonoBehaviour
     {
-        [HeaderAttribute("Page-Toggles")]
+        [Header("Page-Toggles")]
         public ToggleGroup PageToggleGroup;
-        [HeaderAttribute("Group-1")]
+        [Header("Group-1")]
         public Toggle Toggle1;
         public GameObject PageView1;
-        [HeaderAttribute("Group-2")]
+        [Header("Group-2")]
         public Toggle Toggle2;       
         public GameObject PageView2;
-        [HeaderAttribute("Top Buttons")]
+        [Header("Top Buttons")]
         public Button ExitButton;
         public Button SwitchButton;
-        [HeaderAttribute("UI-Events")]
+        [Header("UI-Events")]
         public OnButtonClickEvent onExitButtonClicked = new OnButtonClickEvent();
         private const string _displayName = "Template UI";
         public string DisplayName { get { return _displayName; } }
