@@ -22,9 +22,9 @@ namespace UIComponents.Script
                 options.Add(StringRetriever.The.GetLocalizedValue(option));
             }
 
-                // Existing options set in the editor are replaced, not added to.
-                dropdown.ClearOptions();
-                dropdown.AddOptions(options);
+            // Existing options set in the editor are replaced, not added to.
+            dropdown.ClearOptions();
+            dropdown.AddOptions(options);
         }
     }
 }
