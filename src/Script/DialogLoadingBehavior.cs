@@ -16,7 +16,7 @@ namespace UIComponents.Script
         [SerializeField]
         private float OptimalDistance = 1.0f;
 
-        UnityEngine.Camera m_camera;
+        Camera m_camera;
         void Start()
         {
             m_camera = Camera.main != null ? Camera.main : Camera.current;
